@@ -467,6 +467,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 			StopAllCoroutines();
 			oh=1;
 			PlayerPrefs.SetInt("level", coding.levelClicked+1);
+			postStarData();
 
 
 			Debug.Log("Code worked ");

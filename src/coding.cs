@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class coding : MonoBehaviour {
+
+	public static int levelClicked;
+}

@@ -1,0 +1,1 @@
+com.example.racingfever###http://ads.example/icons/racer.png|com.example.bikestunts###http://ads.example/icons/stunts.png
