@@ -46,7 +46,7 @@ public static class Scenes {
 		return source;
 	}
 
-	static GameObject Camera(string name, GameObject parent = null, float y = 0, float z = 0, string tag = "Untagged") {
+	static GameObject MakeCamera(string name, GameObject parent = null, float y = 0, float z = 0, string tag = "Untagged") {
 		var cam = Make(name, parent, 0, y, z, tag);
 		cam.AddComponent<Camera>();
 		return cam;
@@ -56,7 +56,7 @@ public static class Scenes {
 	static GameObject UIRoot(out Camera uiCamera) {
 		var root = Make("UI Root");
 		root.transform.localScale = new Vector3(2f / Screen.height, 2f / Screen.height, 2f / Screen.height);
-		var cam = Camera("UICamera", root);
+		var cam = MakeCamera("UICamera", root);
 		cam.AddComponent<UICamera>();
 		uiCamera = cam.GetComponent<Camera>();
 		return root;
@@ -73,7 +73,7 @@ public static class Scenes {
 	}
 
 	static void Logo() {
-		var cam = Camera("Main Camera", null, 0, -10, "MainCamera");
+		var cam = MakeCamera("Main Camera", null, 0, -10, "MainCamera");
 		cam.AddComponent<AudioListener>();
 		cam.AddComponent<GUILayer>();
 		Make("splashScreen").AddComponent<SplashScreen>().levelToLoad = "menu";
@@ -191,7 +191,7 @@ public static class Scenes {
 		race.musicBg = Audio("raceMusic").gameObject;
 		race.gameOver = Audio("gameOverSound", false).gameObject;
 
-		var backCam = Camera("backCam", null, 3, -8, "MainCamera");
+		var backCam = MakeCamera("backCam", null, 3, -8, "MainCamera");
 		var player = Body("Player", 0, 0, "Player");
 		player.AddComponent<Rigidbody>().isKinematic = true;
 		player.AddComponent<CarControllerV2>();
@@ -202,7 +202,7 @@ public static class Scenes {
 		race.car = player;
 		race._ferrari = Make("ferrari", player);
 		race._houdu = Make("houdu", player);
-		Camera("frontCam", player, 1, 1);
+		MakeCamera("frontCam", player, 1, 1);
 		var rider = Make("rider", player, 0, 1);
 		rider.AddComponent<Animation>();
 		var motor = Make("riderAnimation").AddComponent<MotorAnimation>();
@@ -235,7 +235,7 @@ public static class Scenes {
 		Body("wrongWayZone", 0, 100, "Untagged").AddComponent<cube3>();
 		var zone = Body("cameraZone", 0, 200, "Untagged").AddComponent<SwitchCamera>();
 		zone.cameramain = backCam;
-		zone.camera2 = Hidden(Camera("zoneCam", null, 10, 200));
+		zone.camera2 = Hidden(MakeCamera("zoneCam", null, 10, 200));
 		var coin = Body("coin", 0, 50, "Untagged");
 		coin.AddComponent<Renderer>();
 		coin.AddComponent<CoinGet>().effect = Prefab("coinEffect");

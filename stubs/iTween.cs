@@ -36,8 +36,8 @@ public class iTween : MonoBehaviour {
 		if (clock < delay) return;
 		Vector3 p = transform.position;
 		if (!running) {
-			// A move already running on the object keeps it; this one gives way.
-			if (gameObject.components.Exists(c => c is iTween other && other.running)) { Destroy(this); return; }
+			// A tween of the same kind already running on the object keeps it; this one gives way.
+			if (gameObject.components.Exists(c => c is iTween other && other.running && (other.method == "punch") == (method == "punch"))) { Destroy(this); return; }
 			running = true;
 			float x = Number("x", p.x);
 			from = method == "from" ? x : p.x;

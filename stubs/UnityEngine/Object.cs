@@ -90,7 +90,6 @@ namespace UnityEngine {
 	public class Component : Object {
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }

@@ -14,7 +14,7 @@ namespace UnityEngine {
 		public static float time, deltaTime, timeScale = 1;
 	}
 
-	public enum KeyCode { None, Return, Escape, Space }
+	public enum KeyCode { Escape, Space }
 
 	// Input held by the example: keys down for the current frame, axes and the tilt.
 	public static class Input {
