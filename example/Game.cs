@@ -26,6 +26,8 @@ public static class Game {
 			if (words.Length > 0 && !Command(words)) Console.WriteLine("unknown command: " + line);
 		} catch (IndexOutOfRangeException) {
 			Console.WriteLine("missing arguments: " + line);
+		} catch (FormatException) {
+			Console.WriteLine("not a number: " + line);
 		}
 	}
 

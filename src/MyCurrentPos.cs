@@ -8,10 +8,10 @@ public class MyCurrentPos : MonoBehaviour {
 	public UILabel _posLevelbot1;
 	public UILabel _posLevelbot2;
 	public UILabel _posLevelbot3;
-	public int wavePointCounterPlayer;
-	public int wavePointCounterBot1;
-	public int wavePointCounterBot2;
-	public int wavePointCounterBot3;
+	public static int wavePointCounterPlayer;
+	public static int wavePointCounterBot1;
+	public static int wavePointCounterBot2;
+	public static int wavePointCounterBot3;
 	// Use this for initialization
 	void Start () {
 		_start = false;
@@ -94,7 +94,7 @@ public class MyCurrentPos : MonoBehaviour {
 	}
 
 	void GenerateBotRank(int[] wavePoints){
-		if(wavePointCounterBot1 > wavePoints.Max()){
+		if(wavePointCounterBot1 >= wavePoints.Max()){
 			PlayerTimer._player1Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot2 > wavePointCounterBot3){
@@ -107,7 +107,7 @@ public class MyCurrentPos : MonoBehaviour {
 				PlayerTimer._player2Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterBot2 > wavePoints.Max()){
+		}else if(wavePointCounterBot2 >= wavePoints.Max()){
 			PlayerTimer._player2Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot1 > wavePointCounterBot3){
@@ -120,7 +120,7 @@ public class MyCurrentPos : MonoBehaviour {
 				PlayerTimer._player1Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterBot3 > wavePoints.Max()){
+		}else if(wavePointCounterBot3 >= wavePoints.Max()){
 			PlayerTimer._player3Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot1 > wavePointCounterBot2){
@@ -148,7 +148,7 @@ public class MyCurrentPos : MonoBehaviour {
 		_posLevelbot3.text = PlayerTimer._player3Pos.ToString();
 	}
 	void GenerateOtherPlayerRankForPlayer1(int[] wavePoints){
-		if(wavePointCounterBot2 > wavePoints.Max()){
+		if(wavePointCounterBot2 >= wavePoints.Max()){
 			PlayerTimer._player2Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot3 > wavePointCounterPlayer){
@@ -161,7 +161,7 @@ public class MyCurrentPos : MonoBehaviour {
 				PlayerTimer._player3Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterBot3 > wavePoints.Max()){
+		}else if(wavePointCounterBot3 >= wavePoints.Max()){
 			PlayerTimer._player3Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot2 > wavePointCounterPlayer){
@@ -174,7 +174,7 @@ public class MyCurrentPos : MonoBehaviour {
 				PlayerTimer._player2Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterPlayer > wavePoints.Max()){
+		}else if(wavePointCounterPlayer >= wavePoints.Max()){
 			PlayerTimer._yourPos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot3 > wavePointCounterBot2){
@@ -203,7 +203,7 @@ public class MyCurrentPos : MonoBehaviour {
 	}
 
 	void GenerateOtherPlayerRankForPlayer2(int[] wavePoints){
-		if(wavePointCounterBot1 > wavePoints.Max()){
+		if(wavePointCounterBot1 >= wavePoints.Max()){
 			PlayerTimer._player1Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot3 > wavePointCounterPlayer){
@@ -216,7 +216,7 @@ public class MyCurrentPos : MonoBehaviour {
 				PlayerTimer._player3Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterBot3 > wavePoints.Max()){
+		}else if(wavePointCounterBot3 >= wavePoints.Max()){
 			PlayerTimer._player3Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot1 > wavePointCounterPlayer){
@@ -229,7 +229,7 @@ public class MyCurrentPos : MonoBehaviour {
 				PlayerTimer._player1Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterPlayer > wavePoints.Max()){
+		}else if(wavePointCounterPlayer >= wavePoints.Max()){
 			PlayerTimer._yourPos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot3 > wavePointCounterBot1){
@@ -258,20 +258,20 @@ public class MyCurrentPos : MonoBehaviour {
 	}
 
 	void GenerateOtherPlayerRankForPlayer3(int[] wavePoints){
-		if(wavePointCounterBot1 > wavePoints.Max()){
+		if(wavePointCounterBot1 >= wavePoints.Max()){
 			PlayerTimer._player1Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
-			if(wavePointCounterBot3 > wavePointCounterPlayer){
-				PlayerTimer._player3Pos = PlayerTimer._currentPos;
+			if(wavePointCounterBot2 > wavePointCounterPlayer){
+				PlayerTimer._player2Pos = PlayerTimer._currentPos;
 				PlayerTimer._currentPos++;
 				PlayerTimer._yourPos = PlayerTimer._currentPos;
 			}else{
 				PlayerTimer._yourPos = PlayerTimer._currentPos;
 				PlayerTimer._currentPos++;
-				PlayerTimer._player3Pos = PlayerTimer._currentPos;
+				PlayerTimer._player2Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterBot2 > wavePoints.Max()){
+		}else if(wavePointCounterBot2 >= wavePoints.Max()){
 			PlayerTimer._player2Pos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot1 > wavePointCounterPlayer){
@@ -284,7 +284,7 @@ public class MyCurrentPos : MonoBehaviour {
 				PlayerTimer._player1Pos = PlayerTimer._currentPos;
 			}
 			CheckCurrentPositionVal();
-		}else if(wavePointCounterPlayer > wavePoints.Max()){
+		}else if(wavePointCounterPlayer >= wavePoints.Max()){
 			PlayerTimer._yourPos = PlayerTimer._currentPos;
 			PlayerTimer._currentPos++;
 			if(wavePointCounterBot1 > wavePointCounterBot2){

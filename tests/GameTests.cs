@@ -63,7 +63,8 @@ public class GameTests {
 
 	[Fact]
 	public void FirstLaunchSavesTheSettingsAndLoadsTheLogoAfterSplashTime() {
-		Do("wait 5");
+		Do("wait five", "wait 5");
+		Assert.Contains("not a number: wait five", log.ToString());
 		Assert.Equal("splash", Application.loadedLevelName);
 		Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { "level", "snd", "music", "vib" }.Select(PlayerPrefs.GetInt));
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
@@ -353,10 +354,10 @@ public class GameTests {
 	[Fact]
 	public void EachPassOfTheLineRanksTheCars() {
 		ToGo();
-		Do("enter car2Collider startLine");
-		Assert.Equal("1", Text("pos2"));
-		Do("enter PlayerCollider startLine", "enter car1Collider startLine", "enter car3Collider startLine");
-		Assert.Equal(new[] { "2", "3", "1", "4" }, new[] { "pos", "pos1", "pos2", "pos3" }.Select(Text));
+		Do("enter car3Collider startLine");
+		Assert.Equal(new[] { "3", "2", "4", "1" }, new[] { "pos", "pos1", "pos2", "pos3" }.Select(Text));
+		Do("enter car1Collider startLine", "enter car1Collider startLine", "enter PlayerCollider startLine");
+		Assert.Equal(new[] { "3", "1", "4", "2" }, new[] { "pos", "pos1", "pos2", "pos3" }.Select(Text));
 	}
 
 	[Fact]
@@ -372,17 +373,21 @@ public class GameTests {
 		Do("enter PlayerCollider startLine", "wait 0.02");
 		Assert.Equal("3/3", Race().lapstxt.text);
 		Assert.Equal(time, Text("finishPanel/time"));
-		Assert.Equal("3", Text("finishPanel/position"));
+		Assert.Equal("1", Text("finishPanel/position"));
 		Assert.Equal("318", Text("finishPanel/timeLeft"));
 		Assert.Equal("100%", Text("finishPanel/damage"));
 		Assert.Equal(2, PlayerPrefs.GetInt("level"));
-		Assert.Equal("2|3|0", PlayerPrefs.GetString("starData"));
+		Assert.Equal("3|3|0", PlayerPrefs.GetString("starData"));
+		Assert.Equal(3, PlayerPrefs.GetInt("l1star"));
 		Assert.Null(Find("Player"));
 		Assert.True(Find("gameOverSound").GetComponent<AudioSource>().enabled);
 		Do("wait 2");
 		Assert.Equal("318", Race()._timerLeft.text);
 		Do("click nextBtn", "wait 0.04");
 		Assert.Equal("GamePlay", Application.loadedLevelName);
+		Do("wait 104", "enter PlayerCollider startLine", "enter PlayerCollider startLine", "enter PlayerCollider startLine", "wait 0.02");
+		Assert.Equal("2|3|0", PlayerPrefs.GetString("starData"));
+		Assert.Equal(2, PlayerPrefs.GetInt("l1star"));
 	}
 
 	[Fact]

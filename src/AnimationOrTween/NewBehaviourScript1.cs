@@ -310,50 +310,14 @@ public class NewBehaviourScript1 : MonoBehaviour {
 		}
 
 
-		float ttimes=this.times;
+		float ttimes=this.times-baseTime;
 
 		int time = Mathf.RoundToInt(ttimes);
 		
 
 		
 		string stars=string.Empty;
-		stars=string.Empty+UnityEngine.Random.Range(1,3);
-		if(coding.levelClicked==1)
-		{
-			PlayerPrefs.SetInt("l1star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==2)
-		{
-			PlayerPrefs.SetInt("l2star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==3)
-		{
-			PlayerPrefs.SetInt("l3star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==4)
-		{
-			PlayerPrefs.SetInt("l4star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==5)
-		{
-			PlayerPrefs.SetInt("l5star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==6)
-		{
-			PlayerPrefs.SetInt("l6star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==7)
-		{
-			PlayerPrefs.SetInt("l7star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==8)
-		{
-			PlayerPrefs.SetInt("l8star",UnityEngine.Random.Range(1,3));
-		}
-		if(coding.levelClicked==9)
-		{
-			PlayerPrefs.SetInt("l9star",UnityEngine.Random.Range(1,3));
-		}
+		stars="3";
 		if(time>=baseTime)
 		{
 			stars="1";
@@ -365,6 +329,42 @@ public class NewBehaviourScript1 : MonoBehaviour {
 		else if(time*3>=baseTime && time*2< baseTime)
 		{
 			stars="3";
+		}
+		if(coding.levelClicked==1)
+		{
+			PlayerPrefs.SetInt("l1star",int.Parse(stars));
+		}
+		if(coding.levelClicked==2)
+		{
+			PlayerPrefs.SetInt("l2star",int.Parse(stars));
+		}
+		if(coding.levelClicked==3)
+		{
+			PlayerPrefs.SetInt("l3star",int.Parse(stars));
+		}
+		if(coding.levelClicked==4)
+		{
+			PlayerPrefs.SetInt("l4star",int.Parse(stars));
+		}
+		if(coding.levelClicked==5)
+		{
+			PlayerPrefs.SetInt("l5star",int.Parse(stars));
+		}
+		if(coding.levelClicked==6)
+		{
+			PlayerPrefs.SetInt("l6star",int.Parse(stars));
+		}
+		if(coding.levelClicked==7)
+		{
+			PlayerPrefs.SetInt("l7star",int.Parse(stars));
+		}
+		if(coding.levelClicked==8)
+		{
+			PlayerPrefs.SetInt("l8star",int.Parse(stars));
+		}
+		if(coding.levelClicked==9)
+		{
+			PlayerPrefs.SetInt("l9star",int.Parse(stars));
 		}
 
 	
