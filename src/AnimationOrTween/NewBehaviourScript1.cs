@@ -88,7 +88,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 
 	private string package = string.Empty;
 
-	int oh = 0;
+	int finishShown = 0;
 	void Start () {
 		if(PlayerPrefs.GetInt("gameMode")==0)
 		{
@@ -131,7 +131,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 
 				
 
-		oh = 0;
+		finishShown = 0;
 
 
 		if(PlayerPrefs.GetInt("snd")==0)
@@ -282,12 +282,12 @@ public class NewBehaviourScript1 : MonoBehaviour {
 			{
 				firstCam.SetActive(false);
 				secondCam.SetActive(true);
-;			}
+			}
 			else
 			{
 				firstCam.SetActive(true);
 				secondCam.SetActive(false);
-;			}
+			}
 			break;
 		case "MoreGBtn":
 			Debug.Log("more game btn click");
@@ -299,25 +299,20 @@ public class NewBehaviourScript1 : MonoBehaviour {
 	}
 	void postStarData()
 	{
-		string starData=string.Empty;
 		string[] total = new string[9];
-		starData = PlayerPrefs.GetString("starData");
+		string starData = PlayerPrefs.GetString("starData");
 		if(starData!=string.Empty)
 		{
-			char[] spliter = "|".ToCharArray();
-			total = starData.Split(spliter);
+			total = starData.Split('|');
 			Debug.Log(total.Length);
 		}
 
 
-		float ttimes=this.times-baseTime;
-
-		int time = Mathf.RoundToInt(ttimes);
+		int time = Mathf.RoundToInt(times-baseTime);
 		
 
 		
-		string stars=string.Empty;
-		stars="3";
+		string stars="3";
 		if(time>=baseTime)
 		{
 			stars="1";
@@ -384,10 +379,6 @@ public class NewBehaviourScript1 : MonoBehaviour {
 				{
 				finalData+="|";
 				}
-				else
-				{
-					finalData=finalData;
-				}
 
 		}
 
@@ -448,9 +439,8 @@ public class NewBehaviourScript1 : MonoBehaviour {
 			musicBg.gameObject.GetComponent<AudioSource>().enabled=true;
 			
 		}
-		if(gamefinishScripts.comp == true && oh == 0)
+		if(gamefinishScripts.comp == true && finishShown == 0)
 		{
-			float baseTimeValue = baseTime;
 			PlayerPrefs.SetInt("level", 1);
 			
 			Coins.text = PlayerTimer._yourPos.ToString();
@@ -465,7 +455,7 @@ public class NewBehaviourScript1 : MonoBehaviour {
 
 			Debug.Log("The value of the base time is:: "+baseTime);
 			StopAllCoroutines();
-			oh=1;
+			finishShown=1;
 			PlayerPrefs.SetInt("level", coding.levelClicked+1);
 			postStarData();
 
@@ -661,7 +651,7 @@ public class TimerScript : MonoBehaviour
 		TimeSpan time = TimeSpan.FromSeconds(t);
 		timerFormatted = string.Format("0:{1:D1}:{2:D2}:{3:D3}", time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
 
-		_timerText.text = timerFormatted.ToString();
+		_timerText.text = timerFormatted;
 	}
 }
 public class UIAnimation : MonoBehaviour {
