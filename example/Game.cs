@@ -91,10 +91,10 @@ public static class Game {
 		return false;
 	}
 
-	// The collision that receiver feels from other: contact halfway between them, normal pointing at the receiver.
+	// The collision that receiver feels from other: contact halfway between them.
 	static Collision Contact(GameObject other, GameObject receiver) {
 		Vector3 from = other.transform.position, to = receiver.transform.position;
-		var point = new ContactPoint { point = (from + to) * 0.5f, normal = (to - from).normalized };
+		var point = new ContactPoint { point = (from + to) * 0.5f };
 		return new Collision { gameObject = other, contacts = new[] { point } };
 	}
 

@@ -28,7 +28,7 @@ public class ChooseCar : MonoBehaviour {
 		case "left":
 			if(colCount > 0){
 				colCount--;
-				movecointainer();
+				moveContainer();
 				right.SetActive(true);
 				left.SetActive(false);
 			}
@@ -36,7 +36,7 @@ public class ChooseCar : MonoBehaviour {
 		case "right":
 			if(colCount < 1){
 				colCount++;
-				movecointainer();
+				moveContainer();
 				right.SetActive(false);
 				left.SetActive(true);
 			}
@@ -60,7 +60,7 @@ public class ChooseCar : MonoBehaviour {
 		}
 	}
 
-	void movecointainer(){
+	void moveContainer(){
 		var parms = new TweenParms().Prop("localPosition", new Vector3(-4.11f * colCount, 0f, 0f)).Ease(EaseType.EaseInExpo);
 		HOTween.To (container.transform, 0.1f, parms);
 	}

@@ -25,9 +25,7 @@ public class GenrateSprakes : MonoBehaviour
 		if (collision.gameObject.tag == "Player")
 		{
 			ContactPoint contact = collision.contacts[0];
-			Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
-			Vector3 pos = contact.point;
-			temp = Instantiate(sparks, new Vector3(pos.x, pos.y, pos.z), Quaternion.identity) as GameObject;
+			temp = Instantiate(sparks, contact.point, Quaternion.identity) as GameObject;
       
             StartCoroutine("off");
 		}

@@ -189,8 +189,8 @@ public class SplashScreen : MonoBehaviour
     {
         if (loadingNextLevel)
         {
-            Destroy((oldCam).GetComponent<AudioListener>());
-            Destroy((oldCam).GetComponent<GUILayer>());
+            Destroy(oldCam.GetComponent<AudioListener>());
+            Destroy(oldCam.GetComponent<GUILayer>());
         }
     }
 

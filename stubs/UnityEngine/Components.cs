@@ -77,7 +77,7 @@ namespace UnityEngine {
 	public class Collider : Component { }
 
 	public struct ContactPoint {
-		public Vector3 point, normal;
+		public Vector3 point;
 	}
 
 	public class Collision {

@@ -22,12 +22,7 @@ namespace UnityEngine {
 		public float x, y, z;
 		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 		public Vector3(float x, float y) : this(x, y, 0) { }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-
-		public Vector3 normalized {
-			get { float m = (float)Math.Sqrt(Dot(this, this)); return m > 0 ? this * (1 / m) : this; }
-		}
 
 		public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
@@ -54,13 +49,6 @@ namespace UnityEngine {
 			double half = degrees * Math.PI / 360;
 			float s = (float)Math.Sin(half);
 			return new Quaternion(axis.x * s, axis.y * s, axis.z * s, (float)Math.Cos(half));
-		}
-
-		public static Quaternion FromToRotation(Vector3 from, Vector3 to) {
-			Vector3 a = from.normalized, b = to.normalized;
-			var q = new Quaternion(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x, 1 + Vector3.Dot(a, b));
-			float m = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
-			return m > 1e-6f ? new Quaternion(q.x / m, q.y / m, q.z / m, q.w / m) : new Quaternion(1, 0, 0, 0);
 		}
 
 		public static Quaternion Inverse(Quaternion q) { return new Quaternion(-q.x, -q.y, -q.z, q.w); }
